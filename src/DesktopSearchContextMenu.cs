@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Priritia.DesktopSearch.ShellContextMenu.Base.MenuExtensions;
 using Priritia.DesktopSearch.ShellContextMenu.Common.MenuExtensions;
@@ -12,7 +11,6 @@ namespace Priritia.DesktopSearch.ShellContextMenu
     /// <summary>
     /// Priritia Desktop Search Shell context menu, which the shell calls for a selection.
     /// </summary>
-    [ComVisible(true)]
     public class DesktopSearchContextMenu
     {
         private readonly IList<BaseMenuExtension> m_menuExtensions;
