@@ -70,10 +70,14 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Tests
         }
 
         [Theory]
-        [InlineData(nameof(UI.AddParentFolder), "/addfolder")]
-        [InlineData(nameof(UI.RemoveParentFolder), "/removefolder")]
-        public void ParentFolderItemsPostTheShownFolder(string textName, string command) =>
-            Assert.Equal($"\"{command}\" \"{m_folder}\"", Click(m_folder, new[] { Touch("notes.txt") }, textName));
+        [InlineData(nameof(UI.AddParentFolder), "/addfolder", "")]
+        [InlineData(nameof(UI.RemoveParentFolder), "/removefolder", "")]
+        [InlineData(nameof(UI.AddParentFolder), "/addfolder", "ends with a backslash\\")]
+        public void ParentFolderItemsPostTheShownFolder(string textName, string command, string name)
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(m_folder, name)).FullName;
+            Assert.Equal($"\"{command}\" \"{folder}\"", Click(folder, new[] { Touch("notes.txt") }, textName));
+        }
 
         [Theory]
         [InlineData(nameof(UI.PrioritizeFolderIndexing), "/prioritizefolderindexing", true)]

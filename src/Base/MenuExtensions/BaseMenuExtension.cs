@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace Priritia.DesktopSearch.ShellContextMenu.Base.MenuExtensions
@@ -43,10 +44,11 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Base.MenuExtensions
         internal abstract IEnumerable<string> TransformSelectedItemPaths { get; }
 
         /// <summary>
-        /// Gets the formatted file paths as command-line arguments, each in double quotes
+        /// Gets the formatted file paths as command-line arguments, each in double quotes, its trailing
+        /// backslashes (a drive root's) doubled so that they do not escape the closing quote
         /// </summary>
         protected string AggregatedSelectedItemPaths =>
-            String.Join(" ", TransformSelectedItemPaths.Select((path) => "\"" + path + "\""));
+            String.Join(" ", TransformSelectedItemPaths.Select((path) => "\"" + Regex.Replace(path, @"\\+$", "$0$0") + "\""));
 
         /// <summary>
         /// Determines whether the menu should be shown or not
