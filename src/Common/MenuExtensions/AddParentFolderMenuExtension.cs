@@ -42,9 +42,9 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Common.MenuExtensions
 
         internal override string AddRootFolderText => UI.AddParentRootFolder;
 
-        internal override global::System.Drawing.Bitmap AddFolderImage => (UI.icon_folder_parent_add);
+        internal override global::System.Drawing.Bitmap AddFolderImage => UI.icon_folder_parent_add;
 
-        internal override global::System.Drawing.Bitmap AddRootFolderImage => (UI.icon_folder_parent_add);
+        internal override global::System.Drawing.Bitmap AddRootFolderImage => UI.icon_folder_parent_add;
     }
 
     /// <summary>
@@ -93,12 +93,12 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Common.MenuExtensions
             var item = (!IsMultiSelection) ? new ToolStripMenuItem
             {
                 Text = UI.PrioritizeFolderIndexing,
-                Image = (global::System.Drawing.Image)(UI.icon_folder_priority)
+                Image = UI.icon_folder_priority
             } :
             new ToolStripMenuItem
             {
                 Text = UI.PrioritizeParentFolderIndexing,
-                Image = (global::System.Drawing.Image)(UI.icon_folder_parent_priority)
+                Image = UI.icon_folder_parent_priority
             };
 
             item.Click += (sender, args) => PrioritizeFolderIndexing();
@@ -182,12 +182,12 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Common.MenuExtensions
             var item = (!IsMultiSelection) ? new ToolStripMenuItem
             {
                 Text = UI.SearchInFolder,
-                Image = (global::System.Drawing.Image)(UI.icon_search)
+                Image = UI.icon_search
             } :
             new ToolStripMenuItem
             {
                 Text = UI.SearchInParentFolder,
-                Image = (global::System.Drawing.Image)(UI.icon_search_parent)
+                Image = UI.icon_search_parent
             };
 
             item.Click += (sender, args) => SearchInFolder();
@@ -256,8 +256,8 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Common.MenuExtensions
 
         internal override string RemoveRootFolderText => UI.RemoveRootParentFolder;
 
-        internal override global::System.Drawing.Bitmap RemoveFolderImage => (UI.icon_folder_parent_remove);
+        internal override global::System.Drawing.Bitmap RemoveFolderImage => UI.icon_folder_parent_remove;
 
-        internal override global::System.Drawing.Bitmap RemoveRootFolderImage => (UI.icon_folder_parent_remove);
+        internal override global::System.Drawing.Bitmap RemoveRootFolderImage => UI.icon_folder_parent_remove;
     }
 }

@@ -48,12 +48,12 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
             var addMenuItem = (!IsMultiSelection) ? new ToolStripMenuItem
             {
                 Text = UI.AddExtension,
-                Image = (global::System.Drawing.Image)(UI.icon_extension_add)
+                Image = UI.icon_extension_add
             } : 
             new ToolStripMenuItem
             {
                 Text = UI.AddExtensions,
-                Image = (global::System.Drawing.Image)(UI.icon_extensions_add)
+                Image = UI.icon_extensions_add
             };
 
             addMenuItem.Click += (sender, args) => AddExtension("/addextension");
@@ -61,12 +61,12 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
             var addPropertyMenuItem = (!IsMultiSelection) ? new ToolStripMenuItem
             {
                 Text = UI.AddPropertyExtension,
-                Image = (global::System.Drawing.Image)(UI.icon_extension_add)
+                Image = UI.icon_extension_add
             } :
             new ToolStripMenuItem
             {
                 Text = UI.AddPropertyExtensions,
-                Image = (global::System.Drawing.Image)(UI.icon_extensions_add)
+                Image = UI.icon_extensions_add
             };
 
             addPropertyMenuItem.Click += (sender, args) => AddExtension("/addpropertyextension");
@@ -74,12 +74,12 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
             var addImageMenuItem = (!IsMultiSelection) ? new ToolStripMenuItem
             {
                 Text = UI.AddImageExtension,
-                Image = (global::System.Drawing.Image)(UI.icon_extension_add)
+                Image = UI.icon_extension_add
             } :
             new ToolStripMenuItem
             {
                 Text = UI.AddImageExtensions,
-                Image = (global::System.Drawing.Image)(UI.icon_extensions_add)
+                Image = UI.icon_extensions_add
             };
 
             addImageMenuItem.Click += (sender, args) => AddExtension("/addimageextension");
@@ -87,12 +87,12 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
             var addMusicMenuItem = (!IsMultiSelection) ? new ToolStripMenuItem
             {
                 Text = UI.AddMusicExtension,
-                Image = (global::System.Drawing.Image)(UI.icon_extension_add)
+                Image = UI.icon_extension_add
             } :
             new ToolStripMenuItem
             {
                 Text = UI.AddMusicExtensions,
-                Image = (global::System.Drawing.Image)(UI.icon_extensions_add)
+                Image = UI.icon_extensions_add
             };
 
             addMusicMenuItem.Click += (sender, args) => AddExtension("/addmusicextension");
@@ -100,12 +100,12 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
             var addVideoMenuItem = (!IsMultiSelection) ? new ToolStripMenuItem
             {
                 Text = UI.AddVideoExtension,
-                Image = (global::System.Drawing.Image)(UI.icon_extension_add)
+                Image = UI.icon_extension_add
             } :
             new ToolStripMenuItem
             {
                 Text = UI.AddVideoExtensions,
-                Image = (global::System.Drawing.Image)(UI.icon_extensions_add)
+                Image = UI.icon_extensions_add
             };
 
             addVideoMenuItem.Click += (sender, args) => AddExtension("/addvideoextension");

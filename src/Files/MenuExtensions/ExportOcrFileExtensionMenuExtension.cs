@@ -91,7 +91,7 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
             var item = new ToolStripMenuItem
             {
                 Text = UI.ExportPdfOcrFile,
-                Image = (global::System.Drawing.Image)(UI.icon_extension_exportocr)
+                Image = UI.icon_extension_exportocr
             };
 
             item.Click += (sender, args) => AddExtension("/exportpdfocrfile");
@@ -100,7 +100,7 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
                 item = new ToolStripMenuItem
                 {
                     Text = UI.ExportImageOcrFile,
-                    Image = (global::System.Drawing.Image)(UI.icon_extension_exportocr)
+                    Image = UI.icon_extension_exportocr
                 };
 
                 item.Click += (sender, args) => AddExtension("/exportimageocrfile");

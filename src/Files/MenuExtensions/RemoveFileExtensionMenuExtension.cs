@@ -48,12 +48,12 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
             var item = (!IsMultiSelection) ? new ToolStripMenuItem
             {
                 Text = UI.RemoveExtension,
-                Image = (global::System.Drawing.Image)(UI.icon_extension_remove)
+                Image = UI.icon_extension_remove
             } :
             new ToolStripMenuItem
             {
                 Text = UI.RemoveExtensions,
-                Image = (global::System.Drawing.Image)(UI.icon_extensions_remove)
+                Image = UI.icon_extensions_remove
             };
 
             item.Click += (sender, args) => RemoveExtension();
