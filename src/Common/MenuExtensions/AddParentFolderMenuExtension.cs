@@ -118,8 +118,7 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Common.MenuExtensions
                     return SelectedItemPaths.Select((selectedItemPath)
                         => selectedItemPath.Path);
 
-                IEnumerable<string> paths = new List<string> { m_rootItem.Path };
-                return paths;
+                return new List<string> { m_rootItem.Path };
             }
         }
 
@@ -207,8 +206,7 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Common.MenuExtensions
                     return SelectedItemPaths.Select((selectedItemPath)
                         => selectedItemPath.Path);
 
-                IEnumerable<string> paths = new List<string> { m_rootItem.Path };
-                return paths;
+                return new List<string> { m_rootItem.Path };
             }
         }
 
