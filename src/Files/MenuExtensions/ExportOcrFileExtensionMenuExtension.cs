@@ -94,7 +94,7 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
                 Image = UI.icon_extension_exportocr
             };
 
-            item.Click += (sender, args) => AddExtension("/exportpdfocrfile");
+            item.Click += (sender, args) => ExportOcrFile("/exportpdfocrfile");
             if (!IsPdfFile)
             {
                 item = new ToolStripMenuItem
@@ -103,7 +103,7 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
                     Image = UI.icon_extension_exportocr
                 };
 
-                item.Click += (sender, args) => AddExtension("/exportimageocrfile");
+                item.Click += (sender, args) => ExportOcrFile("/exportimageocrfile");
             }
 
             return new List<ToolStripItem> { item }.ToArray();
@@ -122,7 +122,7 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
         /// <summary>
         /// Post the export command for the selected file
         /// </summary>
-        private void AddExtension(string command)
+        private void ExportOcrFile(string command)
         {
             PostCommandToCdsProcess(command, AggregatedSelectedItemPaths);
         }
